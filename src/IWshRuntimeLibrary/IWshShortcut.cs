@@ -5,6 +5,7 @@ namespace IWshRuntimeLibrary
     [System.Runtime.InteropServices.Guid("F935DC23-1CF0-11D0-ADB9-00C04FD58A0B")]
     [System.Runtime.InteropServices.TypeIdentifier]
     [System.Runtime.InteropServices.ComImport]
+    [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     [System.Reflection.DefaultMember("FullName")]
     public interface IWshShortcut
     {
@@ -15,8 +16,8 @@ namespace IWshRuntimeLibrary
         [System.Runtime.InteropServices.DispId(0)]
         string FullName
         {
-            // InternalCall with DispId makes calls go through the COM object; the getter has no
-            // managed body.
+            // Declared IDispatch-based, so a call goes through the COM object by its DispId, not by
+            // the order of the declared members; the getter has no managed body.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispId(0)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
