@@ -78,20 +78,20 @@ namespace MangaBook.Views
                 string フォルダ名 = Path.GetFileNameWithoutExtension(myAPath);
 
                 // For a single image the whole containing folder, including subfolders, becomes
-                // the book, and my出力先 now points there instead of the work folder.
-                my出力先 = Directory.GetParent(myAPath).ToString();
+                // the book; it is kept in a local, so my出力先 stays the work folder.
+                string 本のフォルダ = Directory.GetParent(myAPath).ToString();
 
 
-                string[] APathes = Directory.GetFiles(my出力先, "*.*", SearchOption.AllDirectories);
+                string[] APathes = Directory.GetFiles(本のフォルダ, "*.*", SearchOption.AllDirectories);
                 int No = 0;
 
                 // Counts the images listed before the chosen file so the book opens on that file;
                 // this relies on both loops seeing the same order from GetFiles.
                 foreach (var apath in APathes)
                 {
-                    // Paths are compared with ordinal string equality, so the argument must match
-                    // the spelling GetFiles returns or the count runs to the end.
-                    if (myAPath == apath)
+                    // Paths are compared in lower case, as a dropped path comes lower-cased while
+                    // GetFiles keeps the case of the file names.
+                    if (myAPath.ToLower() == apath.ToLower())
                     {
                         break;
                     }
@@ -131,10 +131,11 @@ namespace MangaBook.Views
                 G_今のページ = 0;
                 string フォルダ名 = Path.GetFileNameWithoutExtension(myAPath);
 
-                // The folder itself is read in place; nothing is copied or deleted here.
-                my出力先 = myAPath;
+                // The folder itself is read in place, kept in a local so my出力先 stays the work
+                // folder; nothing is copied or deleted here.
+                string 本のフォルダ = myAPath;
 
-                string[] APathes = Directory.GetFiles(my出力先, "*.*", SearchOption.AllDirectories);
+                string[] APathes = Directory.GetFiles(本のフォルダ, "*.*", SearchOption.AllDirectories);
                 int i = 0;
                 foreach (string aPath in APathes)
                 {
