@@ -1,5 +1,5 @@
 // Test helper: stands in for WPF's System.Windows.MessageBox, which can't load under Mono.
-// Only the one call the models make, Show(string); it writes the text to the console.
+// Only the calls the models make, Show(string) and Show(string, string); they write the text to the console.
 using System;
 
 namespace System.Windows
@@ -9,6 +9,11 @@ namespace System.Windows
         public static void Show(string messageBoxText)
         {
             Console.WriteLine(messageBoxText);
+        }
+
+        public static void Show(string messageBoxText, string caption)
+        {
+            Console.WriteLine(caption + ": " + messageBoxText);
         }
     }
 }

@@ -23,17 +23,17 @@ namespace MangaBook.Models
 
 
 
-            // Any failure while extracting is swallowed, so a bad archive just gives an empty or
-            // partial book.
+            // A failure while extracting is shown; what was extracted before it stays, so a bad
+            // archive gives an empty or partial book.
             try
             {
                 // ZIP 表示以上 Shift-JIS 以下の追記でも　フォルダの日本語名まで解凍してくれそうです。
                 ZipFile.ExtractToDirectory(str圧縮ファイル, str出力先フォルダ, Encoding.GetEncoding("shift-jis"));
 
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, AppName);
             }
         }
 

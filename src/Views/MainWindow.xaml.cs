@@ -165,9 +165,10 @@ namespace MangaBook.Views
 
                     g_PageBookShelfs.MakeHistoriesMenu();
 
-                    // The timer applies this cursor on its next tick, so it may not show until the
-                    // extraction ends.
+                    // Set on the window too: the timer can't tick while the extraction holds this
+                    // thread, and it puts the cursor back on its next tick after.
                     Application.Current.Properties["マウスカーソル"] = Cursors.Wait;
+                    Cursor = Cursors.Wait;
 
                     // ZIPを開きます
                     new MSUnZip().OpenZIP(g_ComicsAPath, my出力先);
@@ -446,6 +447,7 @@ namespace MangaBook.Views
                 else if (File.Exists(g_ComicsAPath) && Path.GetExtension(g_ComicsAPath).ToLower() == ".zip")
                 {
                     Application.Current.Properties["マウスカーソル"] = Cursors.Wait;
+                    Cursor = Cursors.Wait;
 
                     // ZIPを開きます
                     new MSUnZip().OpenZIP(g_ComicsAPath, my出力先);

@@ -57,7 +57,7 @@ namespace MangaBook.Views
         }
 
         public void OpenBookShelf(string APath){
-            if (!System.IO.Directory.Exists(APath) && !System.IO.File.Exists(APath)) { return; }
+            if (!System.IO.Directory.Exists(APath) && !(System.IO.File.Exists(APath) && Path.GetExtension(APath).ToLower() == ".zip")) { return; }
             // A zip opened directly is unpacked into the work folder and that folder becomes the
             // shelf, so later books and pages point into my出力先, not the archive.
             if (Path.GetExtension(APath).ToLower() == ".zip") {
@@ -65,8 +65,8 @@ namespace MangaBook.Views
                 new MSUnZip().画像ファイル以外を消去する(my出力先);
                 APath = my出力先;
             }
-            // Read before the lists are cleared; if APath is a file that is not a zip, GetFiles
-            // throws because it needs a directory.
+            // Read before the lists are cleared; APath is a folder here, as a file that is not a
+            // zip returned above.
             string[] files = System.IO.Directory.GetFiles(APath, "*.*", System.IO.SearchOption.AllDirectories);
             TxbSearch.Text = "";
             Img表紙.DataContext = null;
@@ -238,6 +238,8 @@ namespace MangaBook.Views
         private void LvPages_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (LvPages.SelectedIndex == -1) { return; }   // フォーカスがない場合に発生する（SelectedIndex==-1）
+            // A page left from a book that the reader has since unpacked over the work folder is gone.
+            if (!File.Exists(((MyPage)LvPages.SelectedItem).APath)) { return; }
             Img表紙.DataContext = new MakeBitmapFromAPath().GetBitmapImage(((MyPage)LvPages.SelectedItem).APath);
         }
         private void LvPages_PreviewMouseDoubleClick(object sender, MouseButtonEventArgs e)
