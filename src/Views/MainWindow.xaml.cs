@@ -108,8 +108,8 @@ namespace MangaBook.Views
             // ドラッグ＆ドロップの時はマンガを開く
             if (Content == g_PageComics)
             {
-                // The dropped path is lower-cased, or null when the drop holds no files;
-                // File.Exists is false for null.
+                // The dropped path is lower-cased, or empty when the drop holds no files, which
+                // history skips and File.Exists rejects.
                 g_ComicsAPath = GetDraggedPath(sender, e);
 
                 // 歴史をセーブする
@@ -247,8 +247,8 @@ namespace MangaBook.Views
 
                 return dFilePath;
             }
-            // Null when the drop holds no files.
-            return null;
+            // Empty when the drop holds no files, as for no command-line argument.
+            return "";
         }
 
         /// <summary>
