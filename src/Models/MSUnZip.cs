@@ -19,7 +19,7 @@ namespace MangaBook.Models
             // were missing.
             Directory.CreateDirectory(str出力先フォルダ);
 
-            (new お掃除()).お掃除する(str出力先フォルダ); ;
+            (new お掃除()).お掃除する(str出力先フォルダ);
 
 
 

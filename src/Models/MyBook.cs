@@ -22,8 +22,7 @@ namespace MangaBook.Models
 
         public MyBook()
         {
-            string Aaa = "";
-            this.MyHeart = Aaa;
+            this.MyHeart = "";
         }
     }
 }

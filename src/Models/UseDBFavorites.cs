@@ -126,7 +126,7 @@ namespace MangaBook.Models
                     while (reader.Read())
                     {
                         string APath = (string)reader["APath"];
-                        long num2 = (long)reader["Level"];
+                        long Level = (long)reader["Level"];
                         list.Add(APath.ToLower());
                     }
                 }

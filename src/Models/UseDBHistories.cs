@@ -135,7 +135,7 @@ namespace MangaBook.Models
                     {
                         string APath = ((string)reader["APath"]).ToLower();
                         // A NULL Level would make this cast throw.
-                        long num2 = (long)reader["Level"];
+                        long Level = (long)reader["Level"];
                         list.Add(APath.ToLower());
                     }
                 }
