@@ -195,8 +195,8 @@ namespace MangaBook.Views
         /// </summary>
         private string GetCommandLinePath()
         {
-            // This local hides the g_ComicsAPath property; the caller stores the result itself.
-            var g_ComicsAPath = "";
+            // The caller stores the result in g_ComicsAPath itself.
+            var myAPath = "";
 
             // ファイル名を取得
             string[] args = Environment.GetCommandLineArgs();
@@ -205,26 +205,26 @@ namespace MangaBook.Views
             if (args.Length > 1)
             {
                 // Only the last argument is used when several are given.
-                g_ComicsAPath = args[args.Length - 1];
+                myAPath = args[args.Length - 1];
             }
             else
             {
-                g_ComicsAPath = "";
+                myAPath = "";
             }
 
             // This comparison is case-sensitive, so a ".LNK" argument is not resolved.
-            if (Path.GetExtension(g_ComicsAPath) == ".lnk")
+            if (Path.GetExtension(myAPath) == ".lnk")
             {
                 // shortcut file
                 var shell = new WshShell(); // 先頭のWshの中にあるShellの項目を呼ぶ
-                var link = (IWshShortcut)shell.CreateShortcut(g_ComicsAPath);
+                var link = (IWshShortcut)shell.CreateShortcut(myAPath);
 
                 // The shortcut's target replaces the path, so the caller sees the real folder or
                 // file.
-                g_ComicsAPath = link.TargetPath; // リンク先のパス
+                myAPath = link.TargetPath; // リンク先のパス
             }
 
-            return g_ComicsAPath;
+            return myAPath;
         }
 
         private string GetDraggedPath(object sender, DragEventArgs e)
@@ -320,8 +320,8 @@ namespace MangaBook.Views
                 var dialog = new CommonOpenFileDialog();
                 if (dialog.ShowDialog() == CommonFileDialogResult.Ok)
                 {
-                    var g_ComicsAPath = dialog.FileName;
-                    g_PageComics.OpenBook(g_ComicsAPath);
+                    var myAPath = dialog.FileName;
+                    g_PageComics.OpenBook(myAPath);
                 }
             }
 

@@ -177,8 +177,7 @@ namespace MangaBook.Views
             else
             {
                 if (isImage(myAPath)){
-                    string[] files = { myAPath };
-                    Img表紙.DataContext = new MakeBitmapFromAPath().GetBitmapImage(files[0]);
+                    Img表紙.DataContext = new MakeBitmapFromAPath().GetBitmapImage(myAPath);
                 }
             }
         }
@@ -216,7 +215,7 @@ namespace MangaBook.Views
             // An empty search restores the full shelf without touching g_SearchedBookShelfs.
             if (TxbSearch.Text == "") { LvBookShelfs.DataContext = g_BookShelfs; return; }
             g_SearchedBookShelfs.Clear();
-            List<MyBook> list2 = g_BookShelfs.ToList();
+            List<MyBook> books = g_BookShelfs.ToList();
             // Splits on both the ASCII and the full-width space; words are ANDed, so every word
             // must appear in the Alias.
             string[] words = TxbSearch.Text.ToLower().Split(new Char[] { ' ', '　' });
@@ -225,10 +224,10 @@ namespace MangaBook.Views
                 string word = words[i];
                 // Consecutive spaces give empty words, and Contains("") is true, so they filter
                 // nothing out.
-                list2 = list2.Where(a => a.Alias.ToLower().Contains(word.ToLower())).ToList();
+                books = books.Where(a => a.Alias.ToLower().Contains(word.ToLower())).ToList();
             }
 
-            foreach (MyBook item in list2)
+            foreach (MyBook item in books)
             {
                 g_SearchedBookShelfs.Add(item);
             }
@@ -279,7 +278,6 @@ namespace MangaBook.Views
         //［お気に入りに追加］が押された時の
         private void MenuItem_お気に入りに追加_Click(object sender, RoutedEventArgs e)
         {
-            MenuItem mnu = sender as MenuItem;
             // The menu is found from the clicked item, and its PlacementTarget is the ListView it
             // was opened on.
             ContextMenu contextMenu = (e.Source as MenuItem).Parent as ContextMenu;
@@ -300,7 +298,6 @@ namespace MangaBook.Views
         //［お気に入りから削除］が押された時の
         private void MenuItem_お気に入りから削除_Click(object sender, RoutedEventArgs e)
         {
-            MenuItem mnu = sender as MenuItem;
             ContextMenu contextMenu = (e.Source as MenuItem).Parent as ContextMenu;
             UIElement uie = contextMenu.PlacementTarget;
             if (uie is ListView)
@@ -491,14 +488,14 @@ namespace MangaBook.Views
         {
             // フォルダ選択ダイアログの宣言と各プロパティの設定。
             // ファイルを開くダイアログと同じインターフェース。
-            var ConobFolder = new CommonOpenFileDialog
+            var folderDialog = new CommonOpenFileDialog
             {
                 IsFolderPicker = true       // フォルダ選択モードにする。
             };
             // もしも、フォルダ選択ダイアログが開かれたら（当たり前）。
-            if (ConobFolder.ShowDialog() == CommonFileDialogResult.Ok)
+            if (folderDialog.ShowDialog() == CommonFileDialogResult.Ok)
             {
-                var path = ConobFolder.FileName;
+                var path = folderDialog.FileName;
                 OpenBookShelf(path);        // 選択した本棚を開く。
                 // The path is added to history only after OpenBookShelf returns; a path that does
                 // not exist is still recorded.
@@ -510,14 +507,14 @@ namespace MangaBook.Views
         private void MnuOpenFile_Click(object sender, RoutedEventArgs e)
         {
             // ファイル選択ダイアログの宣言と各プロパティの設定。
-            var ConobFile = new CommonOpenFileDialog
+            var fileDialog = new CommonOpenFileDialog
             {
                 IsFolderPicker = false       // フォルダ選択モードにしない。
             };
             // もしも、ファイル選択ダイアログが開かれたら（当たり前）。
-            if (ConobFile.ShowDialog() == CommonFileDialogResult.Ok)
+            if (fileDialog.ShowDialog() == CommonFileDialogResult.Ok)
             {
-                var path = ConobFile.FileName;
+                var path = fileDialog.FileName;
                 OpenBookShelf(path);        // 選択した本棚を開く。
                 new UseDBHistories().歴史に追加する(path);
                 MakeHistoriesMenu();        // メニューの［履歴］を作る。ファイルを開いた時。

@@ -169,8 +169,7 @@ namespace MangaBook.Views
             // 右のページ
             try
             {
-                System.Windows.Media.Imaging.BitmapImage z = new MakeBitmapFromAPath().GetBitmapImage(Books[number].APath);
-                this.ImgRightPage.DataContext = z;
+                this.ImgRightPage.DataContext = new MakeBitmapFromAPath().GetBitmapImage(Books[number].APath);
             }
             catch
             {
@@ -183,8 +182,7 @@ namespace MangaBook.Views
             {
                 try
                 {
-                    System.Windows.Media.Imaging.BitmapImage z = new MakeBitmapFromAPath().GetBitmapImage(Books[number + 1].APath);
-                    this.ImgLeftPage.DataContext = z;
+                    this.ImgLeftPage.DataContext = new MakeBitmapFromAPath().GetBitmapImage(Books[number + 1].APath);
                 }
                 catch
                 {
